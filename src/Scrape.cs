@@ -88,7 +88,7 @@ namespace IPProxyScraper
                     {
                         foreach (Match m in ms)
                         {
-                            Html.Replace(m.ToString(), HtmlDecoder(m.ToString()));
+                            Html = Html.Replace(m.ToString(), HtmlDecoder(m.ToString()));
                         }
                     }
 
