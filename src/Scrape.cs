@@ -50,7 +50,7 @@ namespace IPProxyScraper
         /// </summary>
         private string HtmlDecoder(string encodedData)
         {
-            return HttpUtility.HtmlDecode(encodedData);
+            return WebUtility.HtmlDecode(encodedData);
         }
 
         /// <summary>
