@@ -84,11 +84,17 @@ namespace IPProxyScraper.Tests
             return Form1.SBuilder.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
         }
 
+        /// <summary>
+        /// Encodes the text as base64, the way the pages write their ips.
+        /// </summary>
         static string Base64(string text)
         {
             return Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
         }
 
+        /// <summary>
+        /// Url-encodes every character of the text, the way the pages write their proxies.
+        /// </summary>
         static string UrlEncoded(string text)
         {
             return string.Concat(text.Select(c => "%" + ((int)c).ToString("X2")));
