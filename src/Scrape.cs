@@ -72,7 +72,7 @@ namespace IPProxyScraper
                             Html = Html.Replace(str, UrlDecoder(str));
                         }
                     }
-                    regex = new Regex("Base64.decode\\(('|\").*('|\")", RegexOptions.None, _timeOut);
+                    regex = new Regex("Base64.decode\\(('|\").*?('|\")", RegexOptions.None, _timeOut);
                     ms = regex.Matches(Html);
                     if (ms.Count != 0)
                     {
@@ -127,7 +127,7 @@ namespace IPProxyScraper
                         SuccessWebsites.Add(url);
                         return;
                     }
-                    regex = new Regex("Base64.decode\\(\".*\"", RegexOptions.None, _timeOut);
+                    regex = new Regex("Base64.decode\\(\".*?\"", RegexOptions.None, _timeOut);
                     ms = regex.Matches(Html);
                     if (ms.Count != 0)
                     {
@@ -191,7 +191,7 @@ namespace IPProxyScraper
                         SuccessWebsites.Add(url);
                         return;
                     }
-                    regex = new Regex(@"&nbsp;(\d{1,3}\.){3}\d{1,3}</td><td>&nbsp;<script\stype=""text/javascript"">decode\("".*""\);", RegexOptions.None, _timeOut);
+                    regex = new Regex(@"&nbsp;(\d{1,3}\.){3}\d{1,3}</td><td>&nbsp;<script\stype=""text/javascript"">decode\("".*?""\);", RegexOptions.None, _timeOut);
                     ms = regex.Matches(Html);
                     if (ms.Count != 0)
                     {
@@ -404,7 +404,7 @@ namespace IPProxyScraper
             List<string> vs = new List<string>();
             List<string> vs1 = new List<string>();
             List<string> vs2 = new List<string>();
-            Regex regex = new Regex("IPDecode\\(\".*\\\"\\)", RegexOptions.None, _timeOut);
+            Regex regex = new Regex("IPDecode\\(\".*?\\\"\\)", RegexOptions.None, _timeOut);
             MatchCollection yChts = regex.Matches(Html);
             foreach (Match m in yChts)
             {

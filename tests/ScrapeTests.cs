@@ -9,18 +9,18 @@ namespace IPProxyScraper.Tests
     public class ScrapeTests
     {
         /// <summary>
-        /// A page for each format that FindProxies reads, each with the proxies 192.0.2.1:80 and 192.0.2.2:443;
-        /// the query names the site where the address chooses the branch.
+        /// A page for each format that FindProxies reads, some with other text beside the list, each with the proxies
+        /// 192.0.2.1:80 and 192.0.2.2:443; the query names the site where the address chooses the branch.
         /// </summary>
         public static IEnumerable<object[]> Pages()
         {
             yield return new object[] { "", "<tr><td>80</td><td>192.0.2.1</td></tr>\n<tr><td>443</td><td>192.0.2.2</td></tr>" };
             yield return new object[] { "", "<li>192.0.2.1:[80]</li>\n<li>192.0.2.2:[443]</li>" };
-            yield return new object[] { "", "<tr><td><script>document.write(Base64.decode(\"" + Base64("192.0.2.1") + "\"))</script></td><td>80</td></tr>\n"
-                + "<tr><td><script>document.write(Base64.decode(\"" + Base64("192.0.2.2") + "\"))</script></td><td>443</td></tr>" };
+            yield return new object[] { "", "<tr><td><script>document.write(Base64.decode(\"" + Base64("192.0.2.1") + "\"))</script></td><td>80</td><td><span class=\"ok\">yes</span></td></tr>\n"
+                + "<tr><td><script>document.write(Base64.decode(\"" + Base64("192.0.2.2") + "\"))</script></td><td>443</td><td><span class=\"ok\">yes</span></td></tr>" };
             yield return new object[] { "", "<script>document.write(unescape('" + UrlEncoded("192.0.2.1:80") + "'));</script>\n"
                 + "<script>document.write(unescape('" + UrlEncoded("192.0.2.2:443") + "'));</script>" };
-            yield return new object[] { "", "<tr><td><script>IPDecode(\"" + UrlEncoded("<a href=\"http://www.freeproxylists.net/192.0.2.1.html\">192.0.2.1</a>") + "\")</script></td><td align=\"center\">80</td></tr>\n"
+            yield return new object[] { "", "<tr><td><script>IPDecode(\"" + UrlEncoded("<a href=\"http://www.freeproxylists.net/192.0.2.1.html\">192.0.2.1</a>") + "\")</script></td><td align=\"center\">80</td></tr>"
                 + "<tr><td><script>IPDecode(\"" + UrlEncoded("<a href=\"http://www.freeproxylists.net/192.0.2.2.html\">192.0.2.2</a>") + "\")</script></td><td align=\"center\">443</td></tr>" };
             yield return new object[] { "", "<td>192.0.2.1&#58;&#56;&#48;</td>\n<td>192.0.2.2&#58;&#52;&#52;&#51;</td>" };
             yield return new object[] { "", "<td>192.0.2.1&#56&#48</td>\n<td>192.0.2.2&#52&#52&#51</td>" };
@@ -29,7 +29,7 @@ namespace IPProxyScraper.Tests
             yield return new object[] { "", "<tr><td>192.0.2.1</td><td><a href='/port/80-List'>80</a></td></tr>\n<tr><td>192.0.2.2</td><td><a href='/port/443-List'>443</a></td></tr>" };
             yield return new object[] { "", "<td><a href=\"/ip\" rel=\"nofollow\">192.0.2.1</a></td><td class=\"port_td\">80</td>\n"
                 + "<td><a href=\"/ip\" rel=\"nofollow\">192.0.2.2</a></td><td class=\"port_td\">443</td>" };
-            yield return new object[] { "", "<td>&nbsp;192.0.2.1</td><td>&nbsp;<script type=\"text/javascript\">decode(\"57,49\");</script></td>\n"
+            yield return new object[] { "", "<td>&nbsp;192.0.2.1</td><td>&nbsp;<script type=\"text/javascript\">decode(\"57,49\");</script></td><td><script>show(\"up\");</script></td>\n"
                 + "<td>&nbsp;192.0.2.2</td><td>&nbsp;<script type=\"text/javascript\">decode(\"53,53,52\");</script></td>" };
             yield return new object[] { "?http://nntime.com/", "<script>a=8;b=0;c=4;d=3;e=2;f=1;g=5;h=6;i=7;j=9;</script>\n"
                 + "<tr><td>192.0.2.1<script>document.write(\":\"+a+b)</script></td></tr>\n<tr><td>192.0.2.2<script>document.write(\":\"+c+c+d)</script></td></tr>" };
