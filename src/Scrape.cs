@@ -207,7 +207,7 @@ namespace IPProxyScraper
                         SuccessWebsites.Add(url);
                         return;
                     }
-                    regex = new Regex("<.+>(\\d{1,3}\\.?){4}<.+>");
+                    regex = new Regex("<.+>(\\d{1,3}\\.){3}\\d{1,3}<.+>");
                     var ms1 = regex.Matches(Html);
                     regex = new Regex("<.+>\\d{2,5}<.+>");
                     var ms2 = regex.Matches(Html);
@@ -313,7 +313,7 @@ namespace IPProxyScraper
                 }
                 port.Add(":" + s.Trim());
             }
-            for (int j = 0; j < ip.Count; j++)
+            for (int j = 0; j < ip.Count && j < port.Count; j++)
                 if (port[j].Length > 1)
                     _sBuilder.AppendFormat("{0}{1}\n", ip[j], port[j]);
             ip.Clear();
@@ -542,7 +542,7 @@ namespace IPProxyScraper
             {
                 port.Add(m.ToString().Remove(0, m.ToString().LastIndexOf('>')).Replace(">", ":"));
             }
-            for (int j = 0; j < ip.Count; j++)
+            for (int j = 0; j < ip.Count && j < port.Count; j++)
             {
                 _sBuilder.AppendLine(ip[j] + port[j]);
             }
@@ -707,7 +707,7 @@ namespace IPProxyScraper
                 {
                     strLst1.Add(m.ToString().Replace("<td>", string.Empty).Replace("<", string.Empty));
                 }
-                for (int j = 0; j < strLst1.Count; j++)
+                for (int j = 0; j < strLst1.Count && j < strLst.Count; j++)
                     _sBuilder.AppendFormat("{0}:{1}\n", strLst1[j], strLst[j]);
                 strLst1.Clear();
                 strLst.Clear();
