@@ -290,9 +290,9 @@ namespace IPProxyScraper
                 if (!m.ToString().Contains("host") && !m.ToString().Contains("Host") && !m.ToString().Contains("HOST"))
                 {
                     Regex regex = new Regex("<\\D+>", RegexOptions.None);
-                    MatchCollection YChts = regex.Matches(m.ToString());
+                    MatchCollection tags = regex.Matches(m.ToString());
                     string s = m.ToString();
-                    foreach (var y in YChts)
+                    foreach (var y in tags)
                     {
                         s = s.Replace(y.ToString(), string.Empty);
                     }
@@ -305,9 +305,9 @@ namespace IPProxyScraper
             foreach (var m in ms1)
             {
                 Regex regex2 = new Regex("<\\D+>", RegexOptions.None, _timeOut);
-                MatchCollection YChts = regex2.Matches(m.ToString());
+                MatchCollection tags = regex2.Matches(m.ToString());
                 string s = m.ToString();
-                foreach (var y in YChts)
+                foreach (var y in tags)
                 {
                     s = s.Replace(y.ToString(), string.Empty);
                 }
@@ -374,8 +374,8 @@ namespace IPProxyScraper
             List<string> port = new List<string>();
 
             Regex regex2 = new Regex(@"<td>\d{1,5}</td>", RegexOptions.None, _timeOut);
-            MatchCollection yChts = regex2.Matches(Html);
-            foreach (var m in yChts)
+            MatchCollection portCells = regex2.Matches(Html);
+            foreach (var m in portCells)
             {
                 ip.Add(m.ToString().Replace("<td>", string.Empty).Replace("</td>", string.Empty));
             }
@@ -405,8 +405,8 @@ namespace IPProxyScraper
             List<string> vs1 = new List<string>();
             List<string> vs2 = new List<string>();
             Regex regex = new Regex("IPDecode\\(\".*?\\\"\\)", RegexOptions.None, _timeOut);
-            MatchCollection yChts = regex.Matches(Html);
-            foreach (Match m in yChts)
+            MatchCollection ipDecodeCalls = regex.Matches(Html);
+            foreach (Match m in ipDecodeCalls)
             {
                 string result = m.ToString().Replace("IPDecode(\"", string.Empty).Replace("\")", string.Empty);
                 vs.Add(result);
@@ -525,13 +525,13 @@ namespace IPProxyScraper
         void ProxyListyFilter(MatchCollection ms)
         {
             Regex regex = new Regex(@"(\d{1,3}\.){3}\d{1,3}", RegexOptions.None, _timeOut);
-            MatchCollection yChts = regex.Matches(Html);
+            MatchCollection addresses = regex.Matches(Html);
             List<string> ip = new List<string>();
             List<string> port = new List<string>();
             Regex regex1 = new Regex(@"verdana\ssize=2>(\d{1,3}\.){3}\d{1,3}(:\d{1,5})?", RegexOptions.IgnorePatternWhitespace);
             Match m1 = regex1.Match(Html);
             string s = m1.ToString().Replace("verdana size=2>", string.Empty);
-            foreach (Match m in yChts)
+            foreach (Match m in addresses)
             {
                 if (m.ToString() != s)
                 {
@@ -580,10 +580,10 @@ namespace IPProxyScraper
         /// </summary>
         void GatherProxyFilter(MatchCollection ms)
         {
-            List<string> ChtLst = new List<string>();
+            List<string> ips = new List<string>();
             foreach (Match m in ms)
             {
-                ChtLst.Add(m.ToString().Replace("PROXY_IP\":\"", string.Empty));
+                ips.Add(m.ToString().Replace("PROXY_IP\":\"", string.Empty));
             }
             Regex regex1 = new Regex("PROXY_PORT\":\"\\d{1,5}", RegexOptions.None, _timeOut);
             MatchCollection ms1 = regex1.Matches(Html);
@@ -593,8 +593,8 @@ namespace IPProxyScraper
                 strLst.Add(m.ToString().Replace("PROXY_PORT\":\"", string.Empty).Insert(0, ":"));
             }
             for (int j = 0; j < strLst.Count; j++)
-                _sBuilder.AppendFormat("{0}{1}\n", ChtLst[j], strLst[j]);
-            ChtLst.Clear();
+                _sBuilder.AppendFormat("{0}{1}\n", ips[j], strLst[j]);
+            ips.Clear();
             strLst.Clear();
         }
 
