@@ -356,9 +356,9 @@ namespace IPProxyScraper
             foreach (var m in ms)
             {
                 string[] v = m.ToString().Replace("</td><td>", ":").Split(':');
-                string ipPort = v[0];
+                string port = v[0];
                 string ip = v[1];
-                _sBuilder.AppendLine(string.Format("{0}:{1}", ip, ipPort));
+                _sBuilder.AppendLine(string.Format("{0}:{1}", ip, port));
             }
         }
 
@@ -370,24 +370,24 @@ namespace IPProxyScraper
         /// </summary>
         void Base64Decoder(MatchCollection ms)
         {
-            List<string> ip = new List<string>();
             List<string> port = new List<string>();
+            List<string> ip = new List<string>();
 
             Regex regex2 = new Regex(@"<td>\d{1,5}</td>", RegexOptions.None, _timeOut);
             MatchCollection portCells = regex2.Matches(Html);
             foreach (var m in portCells)
             {
-                ip.Add(m.ToString().Replace("<td>", string.Empty).Replace("</td>", string.Empty));
+                port.Add(m.ToString().Replace("<td>", string.Empty).Replace("</td>", string.Empty));
             }
 
             foreach (var m in ms)
             {
-                port.Add(m.ToString().Replace("Base64.decode(\"", string.Empty).Replace("\"", string.Empty));
+                ip.Add(m.ToString().Replace("Base64.decode(\"", string.Empty).Replace("\"", string.Empty));
             }
-            for (int j = 0; j < port.Count; j++)
-                _sBuilder.AppendLine(string.Format("{0}:{1}", port[j], ip[j]));
-            ip.Clear();
+            for (int j = 0; j < ip.Count; j++)
+                _sBuilder.AppendLine(string.Format("{0}:{1}", ip[j], port[j]));
             port.Clear();
+            ip.Clear();
         }
 
         /// <summary>
@@ -611,12 +611,12 @@ namespace IPProxyScraper
                 string Str = m.ToString().Replace("&nbsp;", string.Empty).Replace("</td><td>", string.Empty).Replace("<script type=\"text/javascript\">decode(\"", ":").Replace("\")", string.Empty).Replace(";", string.Empty);
                 string ip = Str.Split(':')[0];
                 string[] SubStr = Str.Split(':')[1].Split(',');
-                string msg = null;
+                string port = null;
                 for (int i = 0; i < SubStr.Count(); i++)
                 {
-                    msg += Convert.ToChar(Convert.ToInt32(SubStr[i]) - 1);
+                    port += Convert.ToChar(Convert.ToInt32(SubStr[i]) - 1);
                 }
-                strLst.Add(ip + ":" + msg);
+                strLst.Add(ip + ":" + port);
             }
             foreach (string val in strLst)
 
