@@ -241,7 +241,7 @@ namespace IPProxyScraper
             bool flag = false;
             try
             {
-                var httpRequest = (HttpWebRequest)WebRequest.Create(url);
+                var httpRequest = WebRequest.Create(url);
                 httpRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 using (var httpResponse = (HttpWebResponse)httpRequest.GetResponse())
@@ -258,8 +258,7 @@ namespace IPProxyScraper
                         {
                             reader = new StreamReader(dataStream, Encoding.GetEncoding(httpResponse.CharacterSet));
                         }
-                        string content = reader.ReadToEnd();
-                        Html = content;
+                        Html = reader.ReadToEnd();
                         httpResponse.Close();
                         reader.Close();
                         flag = true;
@@ -280,7 +279,7 @@ namespace IPProxyScraper
         /// <para>format Scraped data to compatible format.</para>
         /// <para>Unexpected format --> IP address:blabla-HTML-bla:Port number</para>
         /// </summary>
-        void DefaultNewLineProxies(System.Text.RegularExpressions.MatchCollection ms)
+        void DefaultNewLineProxies(MatchCollection ms)
         {
             List<string> ip = new List<string>();
             List<string> port = new List<string>();
@@ -454,7 +453,7 @@ namespace IPProxyScraper
                 string p = ":";
                 foreach (string e in str)
                 {
-                    if (!string.IsNullOrEmpty(e) && e != string.Empty)
+                    if (!string.IsNullOrEmpty(e))
                     {
                         int z = Convert.ToInt32(e);
                         p += Convert.ToChar(z);
@@ -716,6 +715,6 @@ namespace IPProxyScraper
 
 
         readonly TimeSpan _timeOut = TimeSpan.FromSeconds(1);
-        static readonly System.Text.StringBuilder _sBuilder = Form1.SBuilder;
+        static readonly StringBuilder _sBuilder = Form1.SBuilder;
     }
 }
