@@ -400,32 +400,32 @@ namespace IPProxyScraper
             {
                 port.Add(m.ToString().Replace("<td align=\"center\">", string.Empty).Replace("</td>", string.Empty));
             }
-            List<string> vs = new List<string>();
-            List<string> vs1 = new List<string>();
-            List<string> vs2 = new List<string>();
+            List<string> links = new List<string>();
+            List<string> linksWithoutSite = new List<string>();
+            List<string> ips = new List<string>();
             Regex regex = new Regex("IPDecode\\(\".*?\\\"\\)", RegexOptions.None, _timeOut);
             MatchCollection ipDecodeCalls = regex.Matches(Html);
             foreach (Match m in ipDecodeCalls)
             {
                 string result = m.ToString().Replace("IPDecode(\"", string.Empty).Replace("\")", string.Empty);
-                vs.Add(result);
+                links.Add(result);
             }
 
-            foreach (var s in vs)
+            foreach (var s in links)
             {
-                vs1.Add(s.Replace("<a href=\"http://www.freeproxylists.net/", string.Empty));
+                linksWithoutSite.Add(s.Replace("<a href=\"http://www.freeproxylists.net/", string.Empty));
             }
             Regex regex2 = new Regex("\\d{1,3}\\.\\d{1,3}\\.\\d{1,3}\\.\\d{1,3}", RegexOptions.None, _timeOut);
-            foreach (string s in vs1)
+            foreach (string s in linksWithoutSite)
             {
                 Match m = regex2.Match(s);
-                vs2.Add(m.ToString());
+                ips.Add(m.ToString());
             }
             for (int j = 0; j < port.Count; j++)
-                _sBuilder.AppendLine(string.Format("{0}:{1}", vs2[j], port[j]));
-            vs2.Clear();
-            vs1.Clear();
-            vs.Clear();
+                _sBuilder.AppendLine(string.Format("{0}:{1}", ips[j], port[j]));
+            ips.Clear();
+            linksWithoutSite.Clear();
+            links.Clear();
             port.Clear();
         }
 
@@ -555,23 +555,23 @@ namespace IPProxyScraper
         /// </summary>
         void ProxyListDotcoDotuk(MatchCollection ms)
         {
-            var list1 = new List<string>();
+            var ips = new List<string>();
             foreach (Match m in ms)
             {
-                list1.Add(m.ToString().Replace("rel=\"nofollow\">", string.Empty).Replace("</a>", string.Empty));
+                ips.Add(m.ToString().Replace("rel=\"nofollow\">", string.Empty).Replace("</a>", string.Empty));
             }
 
             Regex regex1 = new Regex("class=\"port_td\">\\d{1,5}</td>", RegexOptions.None, _timeOut);
             var ms1 = regex1.Matches(Html);
-            List<string> list2 = new List<string>();
+            List<string> ports = new List<string>();
             foreach (Match m in ms1)
             {
-                list2.Add(m.ToString().Replace("class=\"port_td\">", string.Empty).Replace("</td>", string.Empty));
+                ports.Add(m.ToString().Replace("class=\"port_td\">", string.Empty).Replace("</td>", string.Empty));
             }
-            for (int j = 0; j < list1.Count; j++)
-                _sBuilder.AppendFormat("{0}:{1}\n", list1[j], list2[j]);
-            list2.Clear();
-            list1.Clear();
+            for (int j = 0; j < ips.Count; j++)
+                _sBuilder.AppendFormat("{0}:{1}\n", ips[j], ports[j]);
+            ports.Clear();
+            ips.Clear();
         }
 
         /// <summary>
